@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Gift : MonoBehaviour
+{
+    public string Sender;
+    public int feelingAmount;
+    public Text Amount;
+
+
+    private void OnEnable()
+    {
+        ShowText();
+    }
+
+    public void AddFeeing()
+    {
+        Feeling.Set(Sender, feelingAmount);
+    }
+
+    /// <summary>
+    /// The item count is keyed by this object's name. Nothing here stops it from going below zero.
+    /// </summary>
+    public void DecreaseAmount()
+    {
+        int name = PlayerPrefs.GetInt(gameObject.name);
+
+        name--;
+
+        PlayerPrefs.SetInt(gameObject.name, name);
+
+    }
+
+    void ShowText()
+    {
+
+        Amount.text = PlayerPrefs.GetInt(gameObject.name).ToString();
+
+    }
+}

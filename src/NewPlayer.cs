@@ -1,0 +1,83 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+/// <summary>
+/// 第一次游戏会介绍故事背景
+/// </summary>
+public class NewPlayer : MonoBehaviour
+{
+    public const string IfNewPlayer= "IfNewPlayer";
+    public GameObject ChatImage1;
+    public GameObject ChatImage500;
+    public GameObject ChatImage2000;
+    public int money;
+    public AudioClip normalBtn;
+    public AudioClip getMoney;
+    public GameObject MotherBG;
+    public GameObject Awei;
+    public GameObject AWeiForNewPlayer;
+    public GameObject AweiForNewPlayer;
+    public GameObject FlashAfterAcitve;
+    /// <summary>
+    /// First-play tutorial. It runs only while IfNewPlayer is 0 and destroys itself otherwise.
+    /// Camera motion stays off until EndNewPlayer.
+    /// </summary>
+    private void Awake()
+    {
+        if (PlayerPrefs.GetInt(IfNewPlayer)==0)
+        {
+            Awei.SetActive(false);
+            AWeiForNewPlayer.SetActive(true);
+            Camera.main.GetComponent<CameraMotion>().enabled = false;
+            // The first dialogue appears two seconds after the scene starts.
+            Invoke("ShowChatImage1", 2);
+        }
+        else
+        {
+
+            Destroy(gameObject);
+        }
+    }
+   
+    private void ShowChatImage1()
+    {
+        ChatImage1.SetActive(true);
+        MotherBG.GetComponent<ShowVerticalLayOut>().enabled = true;
+    }
+    /// <summary>
+    /// Picking an amount only records it. GetMoney then writes it to "Money", replacing any saved
+    /// value.
+    /// </summary>
+    public void ShowGiveMoneyChat500()
+    {
+        money = 500;
+        AudioControll.PlayAudioWithClip(gameObject,normalBtn);
+        ChatImage500.SetActive(true);
+        ChatImage500.GetComponent<ShowVerticalLayOut>().ifSpread = true;
+        ChatImage2000.GetComponent<ShowVerticalLayOut>().ifSpread = false;
+    }
+    public void ShowGiveMoneyChat2000()
+    {
+        money = 2000;
+        AudioControll.PlayAudioWithClip(gameObject, normalBtn);
+        ChatImage500.GetComponent<ShowVerticalLayOut>().ifSpread = false;
+        ChatImage2000.SetActive(true);
+        ChatImage2000.GetComponent<ShowVerticalLayOut>().ifSpread = true;
+    }
+    public void GetMoney()
+    {
+        AudioControll.PlayAudioWithClip(gameObject, getMoney);
+        PlayerPrefs.SetInt("Money",money);
+    }
+    public void EndNewPlayer()
+    {
+        Awei.SetActive(true);
+        AweiForNewPlayer.SetActive(false);
+        Instantiate(FlashAfterAcitve);
+        // Saving this flag stops the tutorial from running on later loads.
+        PlayerPrefs.SetInt(IfNewPlayer, 1);
+        Camera.main.GetComponent<CameraMotion>().enabled = true;
+        Destroy(gameObject);
+    }
+
+
+}
