@@ -539,13 +539,10 @@ public class Develop : MonoBehaviour
         else
         {
             PlayerPrefs.SetString(GameName_InDev, inputText);
+            PlayerPrefs.SetInt(DevProgressPage, 2);
             AddNewGameNameBG.SetActive(false);
             AddNewGameType1BG.SetActive(true);
         }
-
-        // Set even when the name is rejected, so reopening the screen skips to the type page with
-        // no name stored.
-        PlayerPrefs.SetInt(DevProgressPage, 2);
     }
 
     public void AddNewGameType1_OBtn()

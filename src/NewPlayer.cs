@@ -71,7 +71,7 @@ public class NewPlayer : MonoBehaviour
     public void EndNewPlayer()
     {
         Awei.SetActive(true);
-        AweiForNewPlayer.SetActive(false);
+        AWeiForNewPlayer.SetActive(false);
         Instantiate(FlashAfterAcitve);
         // Saving this flag stops the tutorial from running on later loads.
         PlayerPrefs.SetInt(IfNewPlayer, 1);

@@ -25,9 +25,8 @@ public class SunLight : MonoBehaviour
     {
         float color = 0;
         float color2 = 0;
-        // Hours plus minutes as a fraction; if GetTime_M returns an int, the division truncates
-        // and minutes are lost.
-        float time = DayTimeWeek.GetTime_H() + DayTimeWeek.GetTime_M() / 60;
+        // Hours plus minutes as a fraction.
+        float time = DayTimeWeek.GetTime_H() + DayTimeWeek.GetTime_M() / 60f;
         // 15 degrees per hour, a full turn per day, starting at 270 at midnight.
         Vector3 target = new Vector3(15F * time + 270, 90, 90);
         if (time >= 0 && time < 12)
