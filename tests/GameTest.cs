@@ -98,6 +98,15 @@ public abstract class GameTest
         return Go(name, parent).AddComponent<T>();
     }
 
+    /// <summary>
+    /// Makes the named scene the running one with Root kept in it.
+    /// </summary>
+    protected void InScene(string name)
+    {
+        Object.DontDestroyOnLoad(Root);
+        Host.OpenScene(name);
+    }
+
     protected void Play()
     {
         Root.SetActive(true);

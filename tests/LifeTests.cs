@@ -342,8 +342,7 @@ public class LifeTests : GameTest
 
     Studio BuildStudio()
     {
-        Object.DontDestroyOnLoad(Root);
-        Host.OpenScene("Studio");
+        InScene("Studio");
         Studio s = Make<Studio>("Studio", Root);
         s.Plants = Go("Plants", Root);
         s.Paints = Go("Paints", Root);
