@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine, not the engine itself: GameObject with its active state and
 // components, and the Instantiate copy of an object tree.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -16,10 +15,6 @@ namespace UnityEngine
         internal bool KeepOnLoad;
 
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, typeof(Transform))
         {

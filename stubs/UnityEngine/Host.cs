@@ -2,7 +2,6 @@
 // and the tests. It runs frames with a chosen deltaTime, resets everything between runs, marks
 // prefabs, switches scenes and feeds input.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
