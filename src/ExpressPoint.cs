@@ -90,7 +90,7 @@ public class ExpressPoint : MonoBehaviour
                     {
                         GameObject go = Instantiate(ExpressModel, gameObject.transform);
                         PlayerPrefs.SetInt(key_ifSend, 1);
-                        gameObject.GetComponent<AudioSource>().Play();
+                        AudioControll.PlayAudioNormal(gameObject);
                         go.GetComponent<Express>().Index = j;
                         string keyName = ReturnExpressKey(ExpressContent, j);
                         int Content = PlayerPrefs.GetInt(keyName);

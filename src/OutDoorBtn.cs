@@ -108,12 +108,8 @@ public class OutDoorBtn : MonoBehaviour
     {
         int currentTime_Hour = DayTimeWeek.GetTime_H();
         int currenttime_Minute = DayTimeWeek.GetTime_M();
-        // Only a minute overflow moves the hour forward, so a trip of 60 minutes or more still
-        // adds just one hour.
-        if (currenttime_Minute + consumeTime >= 60)
-        {
-            currentTime_Hour++;
-        }
+        // The arrival hour: the trip's minutes carried into hours, wrapped past midnight.
+        currentTime_Hour = (currentTime_Hour + (currenttime_Minute + consumeTime) / 60) % 24;
         // Equal open and close hours mean the place is always open.
         if (OpenTime == CloseTime)
         {

@@ -22,6 +22,13 @@ public class EffectsTests : GameTest
         version.gameObject.AddComponent<Version>();
         AudioSource speaker = Make<AudioSource>("Speaker", Root);
         AudioClip clip = new AudioClip();
+        ExpressPoint point = Make<ExpressPoint>("ExpressPoint", Root);
+        point.gameObject.AddComponent<AudioSource>();
+        point.ExpressModel = Host.Prefab(new GameObject("Express"));
+        Express package = point.ExpressModel.AddComponent<Express>();
+        package.Name = Make<Text>("Name", point.ExpressModel);
+        package.ConsumeText = Make<Text>("Consume", point.ExpressModel);
+        package.PropertyText = Make<Text>("Property", point.ExpressModel);
         Play();
         Assert.Equal("1.0 Evrivo", version.text);
         Assert.Equal(1, Pref(Setting.IfAudio));
@@ -33,7 +40,10 @@ public class EffectsTests : GameTest
         AudioControll.PlayAudioNormal(speaker.gameObject);
         AudioControll.PlayAudioWithClips(speaker.gameObject, new[] { clip });
         Money.SetMoney(10);
-        Assert.False(speaker.isPlaying || Money.GetComponent<AudioSource>().isPlaying);
+        PlayerPrefs.SetString(ExpressPoint.ReturnExpressKey(ExpressPoint.ExpressDate, ExpressPoint.IndexAddOne()), "1-1-1");
+        point.ShowExpress();
+        Assert.NotNull(point.GetComponentInChildren<Express>());
+        Assert.False(speaker.isPlaying || Money.GetComponent<AudioSource>().isPlaying || point.GetComponent<AudioSource>().isPlaying);
         setting.ChangeAudiosStatus();
         AudioControll.PlayAudioWithClip(speaker.gameObject, clip);
         Assert.True(speaker.isPlaying);

@@ -168,6 +168,12 @@ public class WorldTests : GameTest
         Assert.Equal(CautionWord.NotOpen, Cautions().Single());
         Assert.Equal("Street", SceneManager.GetActiveScene().name);
         Assert.Equal(58, DayTimeWeek.GetTime_M());
+
+        PlayerPrefs.SetInt(DayTimeWeek.Time_H, 23);
+        button.OpenTime = 20;
+        button.CloseTime = 2;
+        button.ShowChooseVehicle();
+        Assert.False(button.BikeTime.GetComponent<ChooseVehicleTimeText>().IfCaution);
     }
 
     [Fact]
