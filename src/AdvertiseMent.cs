@@ -100,7 +100,7 @@ public class AdvertiseMent : MonoBehaviour
     {
         TGSDK.ShowAd(vedioAdid);
         // The callback is assigned after ShowAd is called; each reward adds 100 money and one to
-        // the daily count.
+        // the daily count, then the button is shown or hidden against the cap again.
         TGSDK.AwardVideoLoadedCallback = AdShowSuccess;
         TGSDK.PreloadAd();
     }
@@ -110,6 +110,6 @@ public class AdvertiseMent : MonoBehaviour
         money.SetMoney(100);
         count++;
         PlayerPrefs.SetInt(ADCount, count);
-
+        ShowADBtn();
     }
 }

@@ -112,8 +112,7 @@ public class ChatImage : MonoBehaviour
     }
 
     /// <summary>
-    /// Removes index 0 rather than this bubble, on the basis that the open bubble is the only
-    /// entry.
+    /// Removes this bubble from the list, so a newer open bubble keeps its entry.
     /// </summary>
     public void Close()
     {
@@ -121,7 +120,7 @@ public class ChatImage : MonoBehaviour
         isClose = true;
         try
         {
-            chatImageArr.RemoveAt(0);
+            chatImageArr.Remove(gameObject);
         }
         catch (Exception e)
         {

@@ -499,9 +499,8 @@ public class DayTimeWeek : MonoBehaviour
                     int grade = int.Parse(value[3]);
                     int thisGameDown = int.Parse(value[4]);
                     int thisGameFansBong = 0;
-                    // If field 5 cannot be parsed, this pass uses 0 and the stored field is reset
-                    // through Game. Note that the stale value array is rebuilt below and written
-                    // back afterwards.
+                    // If field 5 cannot be parsed, this pass uses 0 and the field is reset, both
+                    // stored through Game and in the value array that is written back below.
                     try
                     {
                         thisGameFansBong = int.Parse(value[5]);
@@ -509,6 +508,7 @@ public class DayTimeWeek : MonoBehaviour
                     catch
                     {
                         Game.SetGameOneInfoValue(key, 5, "0");
+                        value[5] = "0";
                     }
                     int gameFansFactory = int.Parse(value[6]);
                     downByRelation = Game.DownloadRelation(gameFansFactory, grade, changedHours, userName, thisGameFansBong);

@@ -136,25 +136,13 @@ public class ExpressPoint : MonoBehaviour
             return true;
         }
         int month = PlayerPrefs.GetInt("Month");
-        // Month 12 is treated as 0, so a December save never counts as a later month than a
-        // January delivery.
-        if (month == 12)
-        {
-            month = 0;
-        }
-        if (month > expressMonth && hour >= expressTime)
+        // The month counts only within the delivery's year, and the day only within its month.
+        if (year == expressYear && month > expressMonth && hour >= expressTime)
         {
             return true;
         }
         int day = PlayerPrefs.GetInt("Day");
-        // Day 30 is treated as 0 in the same way at the month boundary.
-        if (day == 30)
-        {
-            day = 0;
-        }
-        // The day is compared on its own, so day 20 of any month passes a delivery marked for day
-        // 15.
-        if (day >= expressDay && hour >= expressTime)
+        if (year == expressYear && month == expressMonth && day >= expressDay && hour >= expressTime)
         {
             return true;
         }

@@ -11,8 +11,8 @@ public class PeopleShowInSceneWithFeeling : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Runs every frame. Once this object is set inactive its Update no longer runs, so
-        // something else must re-enable it.
+        // Runs every frame. Only the children, which draw the person, are shown or hidden, so this
+        // object stays active and its Update keeps deciding.
         for (int i = 0; i < FeelingStatusForShow.Length; i++)
         {
             if (PlayerPrefs.GetInt(Feeling.FeelingPeopleStatusKey(Owner))==FeelingStatusForShow[i])
@@ -20,13 +20,9 @@ public class PeopleShowInSceneWithFeeling : MonoBehaviour
                 ifShow = true;
             }
         }
-        if (ifShow)
+        for (int j = 0; j < transform.childCount; j++)
         {
-            gameObject.SetActive(true);
-        }
-        else
-        {
-            gameObject.SetActive(false);
+            transform.GetChild(j).gameObject.SetActive(ifShow);
         }
         // Reset so the next frame decides afresh.
         ifShow = false;

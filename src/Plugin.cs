@@ -86,34 +86,38 @@ public class Plugin : MonoBehaviour {
         // earlier roll missed.
         if (Random.value <= FormulaC)//A级插件检测
         {
-            // Ids 1, 4, 7 write grade A below; this tier never becomes 10, so it replaces any
-            // existing grade except S.
+            // Ids 1, 4, 7 write grade A below; it replaces any existing grade, and an existing S
+            // turns it into 10.
             PlugNum = CPlug[Random.Range(0, 3)];
+            if ((PlugNum == 1 && RPGPlugResult == LevelS) || (PlugNum == 4 && SLGPlugResult == LevelS) || (PlugNum == 7 && SGPlugResult == LevelS))
+            {
+                PlugNum = 10;
+            }
         }
         else if (Random.value <= FormulaB)//B级插件检测
         {
-            // Ids 2, 5, 8 write grade B; an existing A in the same genre turns the find into 10 so
-            // it is not downgraded.
+            // Ids 2, 5, 8 write grade B; an existing A or S in the same genre turns the find into
+            // 10 so it is not downgraded.
             PlugNum = BPlug[Random.Range(0, 3)];
 
 
             if (PlugNum == 2)
             {
-                if (RPGPlugResult == LevelA)
+                if (RPGPlugResult == LevelA || RPGPlugResult == LevelS)
                 {
                     PlugNum = 10;
                 }
             }
             else if (PlugNum == 5)
             {
-                if (SLGPlugResult == LevelA)
+                if (SLGPlugResult == LevelA || SLGPlugResult == LevelS)
                 {
                     PlugNum = 10;
                 }
             }
             else if (PlugNum == 8)
             {
-                if (SGPlugResult == LevelA)
+                if (SGPlugResult == LevelA || SGPlugResult == LevelS)
                 {
                     PlugNum = 10;
                 }
@@ -122,25 +126,25 @@ public class Plugin : MonoBehaviour {
         }
         else if (Random.value <= FormulaA)//C级插件检测
         {
-            // Ids 3, 6, 9 write grade C; an existing A or B turns it into 10.
+            // Ids 3, 6, 9 write grade C; an existing A, B or S turns it into 10.
             PlugNum = APlug[Random.Range(0, 3)];
 
             if (PlugNum == 3)
             {
-                if (RPGPlugResult == LevelA || RPGPlugResult == LevelB)
+                if (RPGPlugResult == LevelA || RPGPlugResult == LevelB || RPGPlugResult == LevelS)
                 {
                     PlugNum = 10;
                 }
             }
             else if(PlugNum == 6)
             {
-                if (SLGPlugResult == LevelA || SLGPlugResult == LevelB)
+                if (SLGPlugResult == LevelA || SLGPlugResult == LevelB || SLGPlugResult == LevelS)
                 {
                     PlugNum = 10;
                 }
             }else if(PlugNum == 9)
             {
-                if (SGPlugResult == LevelA || SGPlugResult == LevelB)
+                if (SGPlugResult == LevelA || SGPlugResult == LevelB || SGPlugResult == LevelS)
                 {
                     PlugNum = 10;
                 }

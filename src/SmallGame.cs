@@ -580,12 +580,16 @@ public class MainBallInGame2 : MonoBehaviour
     }
 
     /// <summary>
-    /// The round ends when the main ball leaves the camera view.
+    /// The round ends when the main ball leaves the camera view, unless it already ended when the
+    /// money ran out.
     /// </summary>
     private void OnBecameInvisible()
     {
-        SmallGame2Controller.ifGame2Over = true;
-        Instantiate(GameOver);
+        if (!SmallGame2Controller.ifGame2Over)
+        {
+            SmallGame2Controller.ifGame2Over = true;
+            Instantiate(GameOver);
+        }
         Destroy(gameObject);
     }
 }

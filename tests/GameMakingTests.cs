@@ -165,7 +165,9 @@ public class GameMakingTests : GameTest
         Plugin.GetRPGSPlug();
         Plugin.GetSLGSPlug();
         Plugin.GetSGSPlug();
-        Plugin.FindNormalPlugin();
+        PlayerPrefs.SetInt(Develop.Coding, 500);
+        int[] repeats = Enumerable.Range(0, 20).Select(i => Plugin.FindNormalPlugin()).ToArray();
+        Assert.All(repeats, f => Assert.Equal(Plugin.FindOldPlug, f));
         Assert.All(keys, k => Assert.Equal(Plugin.LevelS, PlayerPrefs.GetString(k)));
         Assert.Equal(40 - Plugin.SGLevelSTime, Pref(Develop.SGTime_C));
 

@@ -108,7 +108,8 @@ public class LifeTests : GameTest
 
         PlayerPrefs.SetInt(MoneyProperty.Money, 400);
         shop.Purchase();
-        PlayerPrefs.SetInt(DayTimeWeek.Day, 3);
+        PlayerPrefs.SetInt(DayTimeWeek.Month, 12);
+        PlayerPrefs.SetInt(DayTimeWeek.Day, 30);
         PlayerPrefs.SetInt(Property.Action, 2);
         Object.Destroy(shop.gameObject);
         Object.Destroy(point.gameObject);
@@ -289,9 +290,11 @@ public class LifeTests : GameTest
         PeopleShowInSceneWithFeeling you = Make<PeopleShowInSceneWithFeeling>("You", Root);
         you.Owner = Feeling.Feeling_You;
         you.FeelingStatusForShow = new[] { Feeling.InHome };
+        GameObject youModel = Go("Model", you.gameObject);
         PeopleShowInSceneWithFeeling meiqi = Make<PeopleShowInSceneWithFeeling>("MeiQi", Root);
         meiqi.Owner = Feeling.Feeling_MeiQi;
         meiqi.FeelingStatusForShow = new[] { Feeling.InHome };
+        GameObject meiqiModel = Go("Model", meiqi.gameObject);
         Mobile mobile = Make<Mobile>("Mobile", Root);
         mobile.Contact_Awei = Go("Contact", Root);
         mobile.Contact_Awei.SetActive(false);
@@ -309,8 +312,11 @@ public class LifeTests : GameTest
         Assert.Equal(10, Pref(Feeling.Feeling_MeiQi));
         Assert.Equal(2, Pref("Flower"));
         Assert.True(names.NewNameCanvas.activeSelf && !names.OldNameCanvas.activeSelf);
-        Assert.True(you.gameObject.activeSelf);
-        Assert.False(meiqi.gameObject.activeSelf);
+        Assert.True(youModel.activeInHierarchy);
+        Assert.False(meiqiModel.activeInHierarchy);
+        PlayerPrefs.SetInt(Feeling.FeelingPeopleStatusKey(Feeling.Feeling_MeiQi), Feeling.InHome);
+        Host.RunFrame();
+        Assert.True(meiqiModel.activeInHierarchy);
         Assert.True(mobile.Contact_Awei.activeSelf);
         Assert.Equal("大名鼎鼎", roommate.Name.text);
         Assert.Equal(20, roommate.Name.fontSize);

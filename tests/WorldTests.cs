@@ -292,6 +292,7 @@ public class WorldTests : GameTest
         Host.RunSeconds(5.5f, 0.5f);
         Assert.False(game.NewPlay.activeSelf);
         TheBrick brick = Bricks("Brick").First();
+        Assert.Equal(1f, brick.GetComponent<SpriteRenderer>().color.a);
 
         Host.MousePosition = new Vector3(3, 4, 0);
         Host.MouseDown = true;
@@ -370,10 +371,8 @@ public class WorldTests : GameTest
         Assert.Equal("本次积分：0", GameObject.FindGameObjectsWithTag("GameOver").Single().GetComponent<SmallGame1GameOver>().ThisScore.text);
     }
 
-    [Fact]
-    public void Arcade2_TheBallAppearsAfterTheIntroAndScoresSecondsTimesHits()
+    SmallGame2Controller Game2()
     {
-        PlayerPrefs.SetInt(MoneyProperty.Money, 10);
         SmallGame2Controller game = Make<SmallGame2Controller>("Game2", Root);
         game.money = Money;
         game.CautionCanvas_Go = Caution;
@@ -388,9 +387,17 @@ public class WorldTests : GameTest
         screen.ThisScore = Make<Text>("This", over);
         screen.HighestScoreText = Make<Text>("Highest", over);
         screen.AllScore = Make<Text>("All", over);
-        game.MainBall.GetComponent<MainBallInGame2>().GameOver = over;
+        game.MainBall.GetComponent<MainBallInGame2>().GameOver = game.GameOver = over;
         game.NewPlay = Go("NewPlay", Root);
         game.HitTimeText = game.TimeText = game.MoneyText = Make<Text>("Hud", Root);
+        return game;
+    }
+
+    [Fact]
+    public void Arcade2_TheBallAppearsAfterTheIntroAndScoresSecondsTimesHits()
+    {
+        PlayerPrefs.SetInt(MoneyProperty.Money, 10);
+        SmallGame2Controller game = Game2();
         Play();
         Host.RunSeconds(4.5f, 0.5f);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Ball"));
@@ -409,5 +416,25 @@ public class WorldTests : GameTest
         Host.RunFrame(0.5f);
         SmallGame2GameOver shown = GameObject.FindGameObjectsWithTag("GameOver").Single().GetComponent<SmallGame2GameOver>();
         Assert.Equal(new[] { "本次积分：10", "最高分：10", "总积分：10" }, new[] { shown.ThisScore.text, shown.HighestScoreText.text, shown.AllScore.text });
+    }
+
+    [Fact]
+    public void Arcade2_ABrokePlayerEndsTheGameOnceThoughTheBallStillLeavesTheView()
+    {
+        PlayerPrefs.SetInt(MoneyProperty.Money, 1);
+        Game2();
+        Play();
+        Host.RunSeconds(5, 0.5f);
+        GameObject ball = GameObject.FindGameObjectsWithTag("Ball").Single();
+        Host.MouseDown = true;
+        Host.RunFrame(0.5f);
+        ball.SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.FindGameObjectsWithTag("Shot").Single()));
+        Host.RunFrame(0.5f);
+        Assert.Equal(CautionWord.NotEnoughMoney, Cautions().Single());
+        ball.SendMessage("OnBecameInvisible");
+        Host.RunFrame(0.5f);
+        SmallGame2GameOver shown = GameObject.FindGameObjectsWithTag("GameOver").Single().GetComponent<SmallGame2GameOver>();
+        Assert.NotEqual(0, Pref(GameRoom.GameRoomAllScore));
+        Assert.Equal("本次积分：" + Pref(GameRoom.GameRoomAllScore), shown.ThisScore.text);
     }
 }
