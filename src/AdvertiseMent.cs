@@ -28,11 +28,11 @@ public class AdvertiseMent : MonoBehaviour
     /// </summary>
     private void IfChangeDay()//如果日期发生改变
     {
-        int falseDay = PlayerPrefs.GetInt(ADDay);
+        int savedDay = PlayerPrefs.GetInt(ADDay);
         // The count resets when the stored day differs; a fresh install reads 0 and so resets on
         // first run.
         int nowDay = System.DateTime.Now.Day;
-        if (falseDay != nowDay)
+        if (savedDay != nowDay)
         {
             PlayerPrefs.SetInt(ADCount, 0);
             PlayerPrefs.SetInt(ADDay, nowDay);

@@ -12,21 +12,21 @@ public class CSDM : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        string ifSeason = PlayerPrefs.GetString("GameSeason");
+        string season = PlayerPrefs.GetString("GameSeason");
 
-        if (ifSeason == "角色扮演")
+        if (season == "角色扮演")
         {
             ContentRPG.SetActive(true);
             ContentSLG.SetActive(false);
             ContentSG.SetActive(false);
         }
-        else if (ifSeason == "模拟策略")
+        else if (season == "模拟策略")
         {
             ContentRPG.SetActive(false);
             ContentSLG.SetActive(true);
             ContentSG.SetActive(false);
         }
-        else if (ifSeason == "益智休闲")
+        else if (season == "益智休闲")
         {
             ContentRPG.SetActive(false);
             ContentSLG.SetActive(false);

@@ -210,7 +210,7 @@ public class DayTimeWeek : MonoBehaviour
         int D_Value         = PlayerPrefs.GetInt(Day);
         // This is the hour count used for the hourly effects. A minute rollover counts as one more
         // hour. Example: 10:50 plus 0h20m gives 11:10 and one changed hour.
-        int chanedHours     = value_H;
+        int changedHours    = value_H;
         if (value_H >= 1 )
         {
             ifChangeTime = true; 
@@ -220,7 +220,7 @@ public class DayTimeWeek : MonoBehaviour
             Time_M_ValueCT -= 60;
             Time_H_ValueCT++;
             ifChangeTime    = true;
-            chanedHours++;
+            changedHours++;
         }
         // A new day runs the daily actions once, even if more hours were added.
         if (Time_H_ValueCT >= 24)
@@ -271,7 +271,7 @@ public class DayTimeWeek : MonoBehaviour
         ShowGORandomly();
         ShowAiPeople();
         // The hourly effects run after the date and time are saved.
-        ActionWhenPassedHours(chanedHours);
+        ActionWhenPassedHours(changedHours);
         ShowText();
         ShowExpress();
     }  
@@ -473,12 +473,10 @@ public class DayTimeWeek : MonoBehaviour
         if (changedHours > 0)
         {
             int myBalance       = PlayerPrefs.GetInt("MyBalance");
-            int allDownBload    = PlayerPrefs.GetInt("AllDownLoad");
+            int allDownload     = PlayerPrefs.GetInt("AllDownLoad");
             int fans            = PlayerPrefs.GetInt("Fans");
             int gameAmount      = PlayerPrefs.GetInt("GameAmount");
             string key          = string.Empty;
-            string otherKey     = string.Empty;
-            string otherValue   = string.Empty;
             string[] value      = new string[0];
             //如果有游戏的话,计算游戏的数据
             for (int i = 1; i <= gameAmount;i++)
@@ -490,35 +488,33 @@ public class DayTimeWeek : MonoBehaviour
                     int thisGameFans = 0;
                     int thisGameDownLoad = 0;
                     string info = string.Empty;
-                    otherKey = key;
-                    otherValue = PlayerPrefs.GetString(otherKey);
-                    // Game record fields, slash separated: [2] user name, [3] grade, [4] total
-                    // downloads, [5] money per download, [6] fan factor.
-                    value = otherValue.Split('/');
-                    string userName = value[2];
-                    int grade = int.Parse(value[3]);
+                    // Game record fields, slash separated: [2] second type, [3] score, [4] total
+                    // downloads, [5] price per download, [6] marketing state.
+                    value = PlayerPrefs.GetString(key).Split('/');
+                    string type2 = value[2];
+                    int score = int.Parse(value[3]);
                     int thisGameDown = int.Parse(value[4]);
-                    int thisGameFansBong = 0;
+                    int price = 0;
                     // If field 5 cannot be parsed, this pass uses 0 and the field is reset, both
                     // stored through Game and in the value array that is written back below.
                     try
                     {
-                        thisGameFansBong = int.Parse(value[5]);
+                        price = int.Parse(value[5]);
                     }
                     catch
                     {
                         Game.SetGameOneInfoValue(key, 5, "0");
                         value[5] = "0";
                     }
-                    int gameFansFactory = int.Parse(value[6]);
-                    downByRelation = Game.DownloadRelation(gameFansFactory, grade, changedHours, userName, thisGameFansBong);
-                    thisGameFans = Game.GetFans(downByRelation, grade);
+                    int marketing = int.Parse(value[6]);
+                    downByRelation = Game.DownloadRelation(marketing, score, changedHours, type2, price);
+                    thisGameFans = Game.GetFans(downByRelation, score);
                     thisGameDownLoad = thisGameDown + downByRelation;
-                    allDownBload += downByRelation;
+                    allDownload += downByRelation;
                     fans += thisGameFans;
                     // Income is money per download times this period's new downloads. Example: 3
                     // per download and 40 downloads gives 120.
-                    myBalance += thisGameFansBong * downByRelation;
+                    myBalance += price * downByRelation;
                     value[4] = thisGameDownLoad.ToString();
                     // Rebuilds the record with the same '/' separators, so the field positions
                     // above stay fixed.
@@ -530,11 +526,11 @@ public class DayTimeWeek : MonoBehaviour
                             info += "/";
                         }
                     }
-                    PlayerPrefs.SetString(otherKey, info);
+                    PlayerPrefs.SetString(key, info);
                 }
             }
             PlayerPrefs.SetInt("MyBalance", myBalance);
-            PlayerPrefs.SetInt("AllDownLoad", allDownBload);
+            PlayerPrefs.SetInt("AllDownLoad", allDownload);
             PlayerPrefs.SetInt("Fans", fans);
         }
     }
@@ -623,7 +619,7 @@ public class DayTimeWeek : MonoBehaviour
         if (PlayerPrefs.GetString("GameName_InDev") != string.Empty && PlayerPrefs.HasKey("GameName_InDev"))
         {
             string[] stuJobMember   = new string[3] { "StudioJobMember1", "StudioJobMember2", "StudioJobMember3" };
-            int feelingFactoryValue = Studio.StudioFeelingAddByDay();
+            int studioFeelingAdd = Studio.StudioFeelingAddByDay();
             for (int i = 0; i < stuJobMember.Length; i++)
             {
                 string jobmemberinfo  = PlayerPrefs.GetString(stuJobMember[i]);
@@ -633,9 +629,9 @@ public class DayTimeWeek : MonoBehaviour
                     // talent gain, [3] daily mood loss, [4] wage, [5] mood, [6] talent. A record
                     // with fewer than seven fields throws here.
                     string[] value  = jobmemberinfo.Split('/');
-                    int pro         = int.Parse(value[1]);
-                    int genddle     = int.Parse(value[2]);
-                    int damage      = int.Parse(value[3]);
+                    int addProgress = int.Parse(value[1]);
+                    int addScore    = int.Parse(value[2]);
+                    int cutFeeling  = int.Parse(value[3]);
                     int wagePay     = int.Parse(value[4]);
                     int feeling     = int.Parse(value[5]);
                     int Talent      = int.Parse(value[6]);
@@ -643,15 +639,15 @@ public class DayTimeWeek : MonoBehaviour
                     int gameProgress        = PlayerPrefs.GetInt("GameProgress_InDev");
                     int gameFinalProgress   = PlayerPrefs.GetInt("GameFinalProgress");
                     // Each member reads GameProgress_InDev again, so later members build on
-                    // progress already saved by earlier ones. Example: progress 90, final 100, pro
-                    // 15 gives 105, which is clamped to 100. The members after that are then
-                    // skipped.
-                    int thisProgress = pro + gameProgress;
+                    // progress already saved by earlier ones. Example: progress 90, final 100,
+                    // addProgress 15 gives 105, which is clamped to 100. The members after that are
+                    // then skipped.
+                    int thisProgress = addProgress + gameProgress;
 
                     if (gameProgress < gameFinalProgress)
                     {
                         int gameScore       = PlayerPrefs.GetInt("GameScore_InDev");
-                        int thisGameScore   = gameScore + genddle;
+                        int thisGameScore   = gameScore + addScore;
                         PlayerPrefs.SetInt("GameScore_InDev", thisGameScore);
                         if ( thisProgress > gameFinalProgress)
                         {
@@ -662,7 +658,7 @@ public class DayTimeWeek : MonoBehaviour
                         //天赋随着进度而变长
                         if (Talent < StudioInterviewInfo.MaxScore)
                         {
-                            Talent += genddle;
+                            Talent += addScore;
                             if (Talent > StudioInterviewInfo.MaxScore)
                             {
                                 Talent = StudioInterviewInfo.MaxScore;
@@ -670,7 +666,7 @@ public class DayTimeWeek : MonoBehaviour
                         }
 
                         //减去的情绪等于原来的情绪加上修改过后的
-                        int feelingResult = feeling + feelingFactoryValue - damage;
+                        int feelingResult = feeling + studioFeelingAdd - cutFeeling;
 
                         //情绪小于零辞职
                         if (feelingResult <= 0)

@@ -196,15 +196,15 @@ public class Develop : MonoBehaviour
     }
 
     /// <summary>
-    /// Originality is clamped to 0..100, using SLGTime_C_value as the 100 ceiling.
+    /// Originality is clamped to 0..100.
     /// </summary>
     public static void SetOriginality(int value)
     {
         int currentOriginality = PlayerPrefs.GetInt(Develop.Originality);
         int newOriginality = currentOriginality + value;
-        if (newOriginality > Develop.SLGTime_C_value)
+        if (newOriginality > 100)
         {
-            newOriginality = Develop.SLGTime_C_value;
+            newOriginality = 100;
         }
         if (newOriginality < 0)
         {
@@ -548,7 +548,7 @@ public class Develop : MonoBehaviour
     public void AddNewGameType1_OBtn()
     {
         // An original game needs full Originality of 100, which is then spent entirely.
-        if (PlayerPrefs.GetInt(Originality) < Develop.SLGTime_C_value)
+        if (PlayerPrefs.GetInt(Originality) < 100)
         {
             CautionCanvas_Go.GetComponentInChildren<CautionCanvas>().ShowCaution(CautionCanvas_Go, "你的灵感还没到100%！");
             return;

@@ -45,13 +45,13 @@ public class ExpressPoint : MonoBehaviour
             {
                 string key_ifSend = ReturnExpressKey(ExpressIfSent, j);
                 string full_date = PlayerPrefs.GetString(key);
-                int letm_year = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Year"));
-                int letm_month = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Month"));
-                int letm_day = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Day"));
-                print("快递时间" + letm_year + ":" + letm_month + ":" + letm_day + "/" + PlayerPrefs.GetInt(ReturnExpressKey(ExpressContent, j)));
+                int expressYear = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Year"));
+                int expressMonth = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Month"));
+                int expressDay = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Day"));
+                print("快递时间" + expressYear + ":" + expressMonth + ":" + expressDay + "/" + PlayerPrefs.GetInt(ReturnExpressKey(ExpressContent, j)));
                 // Unlike ShowExpress, this does not check the sent flag, so a delivered but not
                 // yet taken package reappears on every scene load.
-                if (JudgeExpressCanbeTook(letm_year, letm_month, letm_day))
+                if (JudgeExpressCanbeTook(expressYear, expressMonth, expressDay))
                 {
                     print(PlayerPrefs.GetInt(ReturnExpressKey(ExpressContent, j)));
                     GameObject go = Instantiate(ExpressModel, gameObject.transform);
@@ -82,11 +82,11 @@ public class ExpressPoint : MonoBehaviour
                 if (PlayerPrefs.GetInt(key_ifSend) == 0)
                 {
                     string full_date = PlayerPrefs.GetString(key);
-                    int letm_year = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Year"));
-                    int letm_month = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Month"));
-                    int letm_day = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Day"));
-                    print("快递时间" + letm_year + ":" + letm_month + ":" + letm_day + "/" + PlayerPrefs.GetInt(ReturnExpressKey(ExpressContent, j)));
-                    if (JudgeExpressCanbeTook(letm_year, letm_month, letm_day))
+                    int expressYear = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Year"));
+                    int expressMonth = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Month"));
+                    int expressDay = int.Parse(DayTimeWeek.ReturnDateFromFullDate(full_date, "Day"));
+                    print("快递时间" + expressYear + ":" + expressMonth + ":" + expressDay + "/" + PlayerPrefs.GetInt(ReturnExpressKey(ExpressContent, j)));
+                    if (JudgeExpressCanbeTook(expressYear, expressMonth, expressDay))
                     {
                         GameObject go = Instantiate(ExpressModel, gameObject.transform);
                         PlayerPrefs.SetInt(key_ifSend, 1);

@@ -46,7 +46,7 @@ public class Game : MonoBehaviour
 
     private void ShowAllGameInfo(GameObject Prefeb)
     {
-        int flagForAmount = 0;
+        int shownCount = 0;
 
         List<int> DefaltRankList = DefaltRankList99();
 
@@ -59,13 +59,13 @@ public class Game : MonoBehaviour
         string key = string.Empty;
         string value = string.Empty;
         string[] strings = new string[0];
-        // Indices run from 1 and gaps are skipped, so flagForAmount may be below GameAmount.
+        // Indices run from 1 and gaps are skipped, so shownCount may be below GameAmount.
         for (int i = 1; i <= count; i++)
         {
             key = Game.GameInfo + i;
             if (PlayerPrefs.HasKey(key))
             {
-                flagForAmount++;
+                shownCount++;
                 value = PlayerPrefs.GetString(key);
                 strings = value.Split('/');
                 string name = strings[0], type1 = strings[1], type2 = strings[2];
@@ -104,8 +104,7 @@ public class Game : MonoBehaviour
                 go.GetChild(0).Find("DownloadGo").Find("DownloadNum").GetComponent<Text>().text = downloadAmount.ToString();
                 go.GetChild(0).Find("PriceGo").Find("Price").GetComponent<Text>().text = price.ToString();
 
-                string rank = string.Empty;
-                rank = currentScorePosition.ToString();
+                string rank = currentScorePosition.ToString();
                 // The list holds 99 reference entries plus the player's games, so places beyond 99
                 // show as 99+.
                 if (currentScorePosition > 99)
@@ -142,19 +141,19 @@ public class Game : MonoBehaviour
 
         if (GameCountText != null)
         {
-            GameCountText.text = "(" + flagForAmount + ")";
+            GameCountText.text = "(" + shownCount + ")";
         }
         if (IfSetX)
         {
             // Content size follows the card count, 220 per card, anchored half that amount to keep
             // the first card at the edge.
-            GetComponent<RectTransform>().anchoredPosition = new Vector2(110 * flagForAmount, 0);
-            GetComponent<RectTransform>().sizeDelta = new Vector2(220 * flagForAmount, 230);
+            GetComponent<RectTransform>().anchoredPosition = new Vector2(110 * shownCount, 0);
+            GetComponent<RectTransform>().sizeDelta = new Vector2(220 * shownCount, 230);
         }
         else
         {
-            GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -110 * flagForAmount);
-            GetComponent<RectTransform>().sizeDelta = new Vector2(293, 220 * flagForAmount);
+            GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -110 * shownCount);
+            GetComponent<RectTransform>().sizeDelta = new Vector2(293, 220 * shownCount);
         }
     }
 
@@ -202,13 +201,13 @@ public class Game : MonoBehaviour
 
     public static bool JudgeIfHaveName(string name)
     {
-        int flagForAmount = PlayerPrefs.GetInt(Game.GameAmount);
+        int amount = PlayerPrefs.GetInt(Game.GameAmount);
         string key = string.Empty;
         string value = string.Empty;
         string[] strings = new string[0];
         bool ifHave = false;
 
-        for (int i = 1; i <= flagForAmount; i++)
+        for (int i = 1; i <= amount; i++)
         {
             key = Game.GameInfo + i;
             if (PlayerPrefs.HasKey(key))
@@ -229,13 +228,13 @@ public class Game : MonoBehaviour
 
     public static void DecreaseMarketingDay()
     {
-        int flagForAmount = PlayerPrefs.GetInt(Game.GameAmount);
+        int amount = PlayerPrefs.GetInt(Game.GameAmount);
         string key = string.Empty;
         string value = string.Empty;
         string[] strings = new string[0];
         string sum = string.Empty;
 
-        for (int i = 1; i <= flagForAmount; i++)
+        for (int i = 1; i <= amount; i++)
         {
             key = Game.GameInfo + i;
             if (PlayerPrefs.HasKey(key))
@@ -419,12 +418,12 @@ public class Game : MonoBehaviour
             currentRankList.Add(rank);
         }
 
-        int flagForAmount = PlayerPrefs.GetInt(Game.GameAmount);
+        int amount = PlayerPrefs.GetInt(Game.GameAmount);
         string key1 = string.Empty;
         string value = string.Empty;
         string[] strings1 = new string[0];
 
-        for (int i = 1; i <= flagForAmount; i++)
+        for (int i = 1; i <= amount; i++)
         {
             key1 = Game.GameInfo + i;
             if (PlayerPrefs.HasKey(key1))

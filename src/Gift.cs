@@ -23,11 +23,11 @@ public class Gift : MonoBehaviour
     /// </summary>
     public void DecreaseAmount()
     {
-        int name = PlayerPrefs.GetInt(gameObject.name);
+        int amount = PlayerPrefs.GetInt(gameObject.name);
 
-        name--;
+        amount--;
 
-        PlayerPrefs.SetInt(gameObject.name, name);
+        PlayerPrefs.SetInt(gameObject.name, amount);
 
     }
 

@@ -8,7 +8,7 @@ using System;
 /// </summary>
 public class NameBtnController : MonoBehaviour
 {
-    private string tagName;//寻找互动的名字作为被点击的名字
+    private string chatName;//寻找互动的名字作为被点击的名字
 
     public GameObject ChatImageCanvas;
     [Serializable]
@@ -23,7 +23,7 @@ public class NameBtnController : MonoBehaviour
     void Start()
     {
         // The speaker name is read once, from the first Text on this object or its children.
-        tagName = gameObject.GetComponentInChildren<Text>().text;
+        chatName = gameObject.GetComponentInChildren<Text>().text;
     }
     /// <summary>
     /// 这个人物的交互为一段对话（点击后不变）
@@ -31,7 +31,7 @@ public class NameBtnController : MonoBehaviour
     public void NormalChat()
     {
         ///没有选项时的交互（反复只有一段话）
-        ChatImage.ShowChat(ChatImageCanvas, tagName, false, chat.ChatText, chat.ChatText);
+        ChatImage.ShowChat(ChatImageCanvas, chatName, false, chat.ChatText, chat.ChatText);
         NormalChatTime(2);
     }
     /// <summary>
@@ -44,7 +44,7 @@ public class NameBtnController : MonoBehaviour
     /// </summary>
     public void ChatInIndex()
     {
-        ChatImage.ChatNormalInIndex(ChatImageCanvas, tagName, chat.ChatText,ChatIndex);
+        ChatImage.ChatNormalInIndex(ChatImageCanvas, chatName, chat.ChatText,ChatIndex);
         ChatIndex++;
         // The index resets after the line is shown, so with 3 lines the clicks show 0, 1, 2, 0, …
         if (ChatIndex == chat.ChatText.Length)
@@ -68,11 +68,11 @@ public class NameBtnController : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("CarrotLife") == 1)
             {
-                ChatImage.ChatNormalInIndex(ChatImageCanvas, tagName, chat.ChatText, chat.ChatText.Length-1);
+                ChatImage.ChatNormalInIndex(ChatImageCanvas, chatName, chat.ChatText, chat.ChatText.Length-1);
             }
             else
             {
-                ChatImage.ChatNormalInIndex(ChatImageCanvas, tagName, chat.ChatText, ChatIndex);
+                ChatImage.ChatNormalInIndex(ChatImageCanvas, chatName, chat.ChatText, ChatIndex);
                 ChatIndex++;
                 // The flag is set once the index reaches Length-1, so the final line comes from
                 // the branch above. With 4 lines the clicks show 0, 1, 2, then 3 from then on.
@@ -87,11 +87,11 @@ public class NameBtnController : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("CarrotLife") == 2)
             {
-                ChatImage.ChatNormalInIndex(ChatImageCanvas, tagName, specialChat, specialChat.Length - 1);
+                ChatImage.ChatNormalInIndex(ChatImageCanvas, chatName, specialChat, specialChat.Length - 1);
             }
             else
             {
-                ChatImage.ChatNormalInIndex(ChatImageCanvas, tagName, specialChat, SpecialChatIndex);
+                ChatImage.ChatNormalInIndex(ChatImageCanvas, chatName, specialChat, SpecialChatIndex);
                 SpecialChatIndex++;
                 if (SpecialChatIndex == specialChat.Length - 1)
                 {
@@ -109,7 +109,7 @@ public class NameBtnController : MonoBehaviour
     public void FeelingPeopleTalk()
     {
         NormalChatTime(2);
-        ChatImage.ChatNormalInIndex(ChatImageCanvas, tagName, chat.ChatText,ChatIndex);
+        ChatImage.ChatNormalInIndex(ChatImageCanvas, chatName, chat.ChatText,ChatIndex);
         ChatIndex++;
         if (ChatIndex == chat.ChatText.Length)
         {
@@ -125,7 +125,7 @@ public class NameBtnController : MonoBehaviour
         //对话只有一次...之后小顶没什么可对话的
         if (PlayerPrefs.GetInt(XiaoDingEvent) == 0)
         {
-            ChatImage.ChatNormalInIndex(ChatImageCanvas, tagName, chat.ChatText, ChatIndex);
+            ChatImage.ChatNormalInIndex(ChatImageCanvas, chatName, chat.ChatText, ChatIndex);
             ChatIndex++;
             if (ChatIndex == chat.ChatText.Length)
             {
@@ -137,7 +137,7 @@ public class NameBtnController : MonoBehaviour
         if (PlayerPrefs.GetInt(XiaoDingEvent) == 1)
         {
             ChatIndex = chat.ChatText.Length - 1;
-            ChatImage.ChatNormalInIndex(ChatImageCanvas, tagName, chat.ChatText, ChatIndex);
+            ChatImage.ChatNormalInIndex(ChatImageCanvas, chatName, chat.ChatText, ChatIndex);
         }
     }
     /// <summary>
@@ -156,13 +156,13 @@ public class NameBtnController : MonoBehaviour
     public void ShowVerticalLayOutFuc()
     {
         AudioControll.PlayAudioNormal(gameObject);
-        CLoseOtherVerticalLayOut(VerticalLayOut_Active);
+        CloseOtherVerticalLayOut(VerticalLayOut_Active);
     }
     /// <summary>
     /// Opens layoutGo from zero scale so ShowVerticalLayOut can grow it, and collapses every other
     /// object tagged "VerticalLayOut".
     /// </summary>
-    private void CLoseOtherVerticalLayOut(GameObject layoutGo)
+    private void CloseOtherVerticalLayOut(GameObject layoutGo)
     {
         layoutGo.SetActive(true);
         layoutGo.transform.localScale=new Vector3(0,0,0);

@@ -176,14 +176,14 @@ public class StudioInterviewInfo : MonoBehaviour
     {
         // Thresholds scale with the attribute, e.g. 1000 gives high at 20%, mid at 80% and low
         // otherwise; from 1000 upward low never occurs and at 5000 high is certain.
-        float h = 0.0002f * propertyValue;
-        float n = 0.001f * propertyValue;
+        float highChance = 0.0002f * propertyValue;
+        float midChance = 0.001f * propertyValue;
         float random = Random.value;
-        if (random <= h)
+        if (random <= highChance)
         {
             return high_level;
         }
-        else if(random <= n)
+        else if(random <= midChance)
         {
             return mid_level;
         }

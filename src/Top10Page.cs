@@ -19,7 +19,7 @@ public class Top10Page : MonoBehaviour
     {
 
         // 首先获取所有游戏
-        Dictionary<string, int> GetGames = DefaltRank10();
+        Dictionary<string, int> ranks = DefaltRank10();
 
         for (int i = 0; i < transform.childCount; i++)
         {
@@ -43,11 +43,11 @@ public class Top10Page : MonoBehaviour
 
 
             // Row i takes the i-th entry of the dictionary, which was built in descending order.
-            string key = GetGames.Keys.ToList()[i];
+            string key = ranks.Keys.ToList()[i];
             string value;
 
 
-            value = GetGames.Values.ToList()[i].ToString();
+            value = ranks.Values.ToList()[i].ToString();
 
             // A trailing "/" marks one of the player's own games. It is stripped for display and
             // the row gets an outline.
@@ -80,7 +80,7 @@ public class Top10Page : MonoBehaviour
     {
 
 
-        Dictionary<string, int> new10Game = new Dictionary<string, int>();
+        Dictionary<string, int> games = new Dictionary<string, int>();
         // 写进排行榜
         for (int i = 1; i <= 10; i++)
         {
@@ -90,7 +90,7 @@ public class Top10Page : MonoBehaviour
             // be parsed.
             string[] values = PlayerPrefs.GetString(GameInfoKey).Split('/');
 
-            new10Game.Add(values[0], int.Parse(values[1]));
+            games.Add(values[0], int.Parse(values[1]));
         }
 
         int gameAmount = PlayerPrefs.GetInt("GameAmount");
@@ -110,13 +110,13 @@ public class Top10Page : MonoBehaviour
 
                 // Field 0 of a saved game's record is its name and field 4 is its score. The "/"
                 // suffix keeps the name apart from built-in names.
-                new10Game.Add(info[0] + "/", int.Parse(info[4]));
+                games.Add(info[0] + "/", int.Parse(info[4]));
             }
 
         }
 
         // 数组按照从大到小的顺序排列
-        Dictionary<string, int> myDict = new10Game.OrderByDescending(o => o.Value).ToDictionary(o => o.Key, p => p.Value);
+        Dictionary<string, int> myDict = games.OrderByDescending(o => o.Value).ToDictionary(o => o.Key, p => p.Value);
 
         return myDict;
 
