@@ -38,7 +38,7 @@ public class Agent : MonoBehaviour
         // The day is kept as is, so a 31st can land on a month without that day.
         string NextMonthFullDayEndWithDay = DayTimeWeek.ReturnCustomFullDateEndWithDay(nY, nM, int.Parse(nowDay));
         PlayerPrefs.SetString("RentDay", NextMonthFullDayEndWithDay);
-        PlayerPrefs.SetInt("BedHealth", 1);
+        PlayerPrefs.SetInt("BedHealth", Bed.GoodBedHealth);
         Chair.AllActionNoDicreaseHealth();
         // All PlayerPrefs writes come before the scene load so the new scene reads them.
         SceneManager.LoadScene("GoodHome");

@@ -36,6 +36,6 @@ public class Chair : MonoBehaviour
     /// </summary>
     public static void AllActionNoDicreaseHealth()
     {
-        PlayerPrefs.SetInt("DevHealth", 4);
+        PlayerPrefs.SetInt("DevHealth", Develop.BasicDevHealth);
     }
 }

@@ -19,7 +19,7 @@ public class Computer : MonoBehaviour {
     {
         if (!PlayerPrefs.HasKey(ComputerModel))
         {
-            PlayerPrefs.SetInt(ComputerModel, 1);
+            PlayerPrefs.SetInt(ComputerModel, LowComputerNum);
         }
 
         if(!PlayerPrefs.HasKey("Coding"))
@@ -44,22 +44,22 @@ public class Computer : MonoBehaviour {
 
         if (!PlayerPrefs.HasKey("MaxCoding"))
         {
-            PlayerPrefs.SetInt("MaxCoding", 1500);
+            PlayerPrefs.SetInt("MaxCoding", Develop.InitMaxPropertyValue);
         }
 
         if (!PlayerPrefs.HasKey("MaxMusic"))
         {
-            PlayerPrefs.SetInt("MaxMusic", 1500);
+            PlayerPrefs.SetInt("MaxMusic", Develop.InitMaxPropertyValue);
         }
 
         if (!PlayerPrefs.HasKey("MaxArt"))
         {
-            PlayerPrefs.SetInt("MaxArt", 1500);
+            PlayerPrefs.SetInt("MaxArt", Develop.InitMaxPropertyValue);
         }
 
         if (!PlayerPrefs.HasKey("MaxPlan"))
         {
-            PlayerPrefs.SetInt("MaxPlan", 1500);
+            PlayerPrefs.SetInt("MaxPlan", Develop.InitMaxPropertyValue);
         }
 
         // Runs after seeding, so ComputerModel always exists when read.

@@ -116,11 +116,11 @@ public class Develop : MonoBehaviour
 
         int computerReward = 0;
         int computerModel = PlayerPrefs.GetInt("ComputerModel");
-        if (computerModel == 2)
+        if (computerModel == Computer.MidComputerNum)
         {
             computerReward = 1;
         }
-        if (computerModel == 3)
+        if (computerModel == Computer.HighComputerNum)
         {
             computerReward = 2;
         }
@@ -139,7 +139,7 @@ public class Develop : MonoBehaviour
     {
         if (!PlayerPrefs.HasKey(DevAbility))
         {
-            PlayerPrefs.SetInt(DevAbility, 4);
+            PlayerPrefs.SetInt(DevAbility, BasicDevAbility);
         }
 
         if (!PlayerPrefs.HasKey(RPGTime_O))

@@ -159,8 +159,7 @@ public class Express : MonoBehaviour
             case GoodChair:
                 if (NormalChairGo != null)
                 {
-                    PlayerPrefs.SetInt("ChairModel", 2);
-                    // Per the existing note, after the good chair actions no longer reduce energy.
+                    PlayerPrefs.SetInt("ChairModel", Chair.GoodChair);
                     Chair.AllActionNoDicreaseHealth();//变成好椅子后动作不在减少能量
                     GoodChairGo.SetActive(true);
                     NormalChairGo.SetActive(false);
@@ -169,8 +168,8 @@ public class Express : MonoBehaviour
             case GoodBed:
                 if (BadBedGo != null)
                 {
-                    PlayerPrefs.SetInt("BedModel", 2);//将变量写入已经有的玩家设置中
-                    PlayerPrefs.SetInt("BedHealth", 1);//植入1语句，检测到好床不会再加减体力
+                    PlayerPrefs.SetInt("BedModel", Bed.GoodBedModel);//将变量写入已经有的玩家设置中
+                    PlayerPrefs.SetInt("BedHealth", Bed.GoodBedHealth);//植入1语句，检测到好床不会再加减体力
                     GoodBedGo.SetActive(true);
                     BadBedGo.SetActive(false);
                 }
@@ -178,46 +177,46 @@ public class Express : MonoBehaviour
             case MidComputer:
                 // A high-end computer already owned is kept; a later mid-range package is used up
                 // without downgrading it.
-                if (PlayerPrefs.GetInt("ComputerModel") == 3)
+                if (PlayerPrefs.GetInt("ComputerModel") == Computer.HighComputerNum)
                 {
                 }
                 else
                 {
-                    PlayerPrefs.SetInt("ComputerModel", 2);
+                    PlayerPrefs.SetInt("ComputerModel", Computer.MidComputerNum);
                     LowComputerGo.SetActive(false);
                     MidComputerGo.SetActive(true);
                     HighComputerGo.SetActive(false);
                 }
                 break;
             case HighComputer:
-                PlayerPrefs.SetInt("ComputerModel", 3);
+                PlayerPrefs.SetInt("ComputerModel", Computer.HighComputerNum);
                 LowComputerGo.SetActive(false);
                 MidComputerGo.SetActive(false);
                 HighComputerGo.SetActive(true);
                 break;
             case CoolKuzi:
                 PlayerPrefs.SetInt("CoolKuzi", 1);
-                property.Set("BasicCham", 3);
+                property.Set("BasicCham", ObjectForCham.CoolKuziCham);
                 KuziGo.SetActive(true);
                 break;
             case CoolShirt:
                 PlayerPrefs.SetInt("CoolShirt", 1);
-                property.Set("BasicCham", 4);
+                property.Set("BasicCham", ObjectForCham.CoolShirtCham);
                 ShirtGo.SetActive(true);
                 break;
             case CoolShoe:
                 PlayerPrefs.SetInt("CoolShoe", 1);
-                property.Set("BasicCham", 5);
+                property.Set("BasicCham", ObjectForCham.CoolShoeCham);
                 ShoesGo.SetActive(true);
                 break;
             case Ring:
                 PlayerPrefs.SetInt("Ring", 1);
-                property.Set("BasicCham", 2);
+                property.Set("BasicCham", ObjectForCham.RingCham);
                 RingGo.SetActive(true);
                 break;
             case Hat:
                 PlayerPrefs.SetInt("Hat", 1);
-                property.Set("BasicCham", 2);
+                property.Set("BasicCham", ObjectForCham.HatCham);
                 HatGo.SetActive(true);
                 break;
 

@@ -37,7 +37,7 @@ public class ExpressPoint : MonoBehaviour
         // ExpressIndex only grows, so gaps left by packages already taken are skipped by the
         // HasKey check.
         int i = PlayerPrefs.GetInt(ExpressIndex);
-        for (int j = 1; j <= i; j++)
+        for (int j = firstIndex; j <= i; j++)
         {
             string key = ReturnExpressKey(ExpressDate, j);
             //如果已经有这个存档
@@ -72,7 +72,7 @@ public class ExpressPoint : MonoBehaviour
     public void ShowExpress()
     {
         int i = PlayerPrefs.GetInt(ExpressIndex);
-        for (int j = 1; j <= i; j++)
+        for (int j = firstIndex; j <= i; j++)
         {
             string key = ReturnExpressKey(ExpressDate, j);
             //如果已经有这个存档

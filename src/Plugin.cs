@@ -67,15 +67,15 @@ public class Plugin : MonoBehaviour {
         // 3.0, so the second check always passes and a third-tier result can only happen with less
         // than 1000.
         int PlayerCoding = PlayerPrefs.GetInt("Coding");
-        int PlugNum = 0;
+        int PlugNum = FindNoPlug;
 
-        int[] APlug = new int[] { 3, 6, 9 };
-        int[] BPlug = new int[] { 2, 5, 8 };
-        int[] CPlug = new int[] { 1, 4, 7 };
+        int[] CPlug = new int[] { FindPRGCPlug, FindSLGCPlug, FindSGCPlug };
+        int[] BPlug = new int[] { FindPRGBPlug, FindSLGBPlug, FindSGBPlug };
+        int[] APlug = new int[] { FindPRGAPlug, FindSLGAPlug, FindSGAPlug };
 
-        float FormulaC = 0.0002f * PlayerCoding;
+        float FormulaA = 0.0002f * PlayerCoding;
         float FormulaB = 0.001f * PlayerCoding;
-        float FormulaA = 0.003f * PlayerCoding;
+        float FormulaC = 0.003f * PlayerCoding;
 
         string RPGPlugResult = PlayerPrefs.GetString(RPGPlug);
         string SLGPlugResult = PlayerPrefs.GetString(SLGPlug);
@@ -84,14 +84,14 @@ public class Plugin : MonoBehaviour {
 
         // Each branch draws a fresh Random.value, so later tiers are reached only after every
         // earlier roll missed.
-        if (Random.value <= FormulaC)//A级插件检测
+        if (Random.value <= FormulaA)//A级插件检测
         {
             // Ids 1, 4, 7 write grade A below; it replaces any existing grade, and an existing S
             // turns it into 10.
-            PlugNum = CPlug[Random.Range(0, 3)];
-            if ((PlugNum == 1 && RPGPlugResult == LevelS) || (PlugNum == 4 && SLGPlugResult == LevelS) || (PlugNum == 7 && SGPlugResult == LevelS))
+            PlugNum = APlug[Random.Range(0, 3)];
+            if ((PlugNum == FindPRGAPlug && RPGPlugResult == LevelS) || (PlugNum == FindSLGAPlug && SLGPlugResult == LevelS) || (PlugNum == FindSGAPlug && SGPlugResult == LevelS))
             {
-                PlugNum = 10;
+                PlugNum = FindOldPlug;
             }
         }
         else if (Random.value <= FormulaB)//B级插件检测
@@ -101,52 +101,52 @@ public class Plugin : MonoBehaviour {
             PlugNum = BPlug[Random.Range(0, 3)];
 
 
-            if (PlugNum == 2)
+            if (PlugNum == FindPRGBPlug)
             {
                 if (RPGPlugResult == LevelA || RPGPlugResult == LevelS)
                 {
-                    PlugNum = 10;
+                    PlugNum = FindOldPlug;
                 }
             }
-            else if (PlugNum == 5)
+            else if (PlugNum == FindSLGBPlug)
             {
                 if (SLGPlugResult == LevelA || SLGPlugResult == LevelS)
                 {
-                    PlugNum = 10;
+                    PlugNum = FindOldPlug;
                 }
             }
-            else if (PlugNum == 8)
+            else if (PlugNum == FindSGBPlug)
             {
                 if (SGPlugResult == LevelA || SGPlugResult == LevelS)
                 {
-                    PlugNum = 10;
+                    PlugNum = FindOldPlug;
                 }
             }
 
         }
-        else if (Random.value <= FormulaA)//C级插件检测
+        else if (Random.value <= FormulaC)//C级插件检测
         {
             // Ids 3, 6, 9 write grade C; an existing A, B or S turns it into 10.
-            PlugNum = APlug[Random.Range(0, 3)];
+            PlugNum = CPlug[Random.Range(0, 3)];
 
-            if (PlugNum == 3)
+            if (PlugNum == FindPRGCPlug)
             {
                 if (RPGPlugResult == LevelA || RPGPlugResult == LevelB || RPGPlugResult == LevelS)
                 {
-                    PlugNum = 10;
+                    PlugNum = FindOldPlug;
                 }
             }
-            else if(PlugNum == 6)
+            else if(PlugNum == FindSLGCPlug)
             {
                 if (SLGPlugResult == LevelA || SLGPlugResult == LevelB || SLGPlugResult == LevelS)
                 {
-                    PlugNum = 10;
+                    PlugNum = FindOldPlug;
                 }
-            }else if(PlugNum == 9)
+            }else if(PlugNum == FindSGCPlug)
             {
                 if (SGPlugResult == LevelA || SGPlugResult == LevelB || SGPlugResult == LevelS)
                 {
-                    PlugNum = 10;
+                    PlugNum = FindOldPlug;
                 }
             }
 
@@ -154,82 +154,82 @@ public class Plugin : MonoBehaviour {
         else
         {
             // 0 means nothing found; none of the writes below match it.
-            PlugNum = 0;
+            PlugNum = FindNoPlug;
         }
 
         // A grade of S is never overwritten by these finds; only the Get...SPlug methods set S.
-        if (PlugNum == 3 && PlayerPrefs.GetString(RPGPlug) != LevelS)
+        if (PlugNum == FindPRGCPlug && PlayerPrefs.GetString(RPGPlug) != LevelS)
         {
             PlayerPrefs.SetInt(RPGPlugTime, RPGLevelCTime);
             PlayerPrefs.SetString(RPGPlug, LevelC);
             // Both the "_O" and "_C" time keys are refreshed from the new reduction, each with its
             // own base value for the genre.
-            Develop.SetGameTime("RPGTime_O", RPGPlugTime, 280);
-            Develop.SetGameTime("RPGTime_C", RPGPlugTime, 160);
+            Develop.SetGameTime("RPGTime_O", RPGPlugTime, Develop.RPGTime_O_value);
+            Develop.SetGameTime("RPGTime_C", RPGPlugTime, Develop.RPGTime_C_value);
         }
 
-        if (PlugNum == 2 && PlayerPrefs.GetString(RPGPlug) != LevelS)
+        if (PlugNum == FindPRGBPlug && PlayerPrefs.GetString(RPGPlug) != LevelS)
         {
             PlayerPrefs.SetInt(RPGPlugTime, RPGLevelBTime);
             PlayerPrefs.SetString(RPGPlug, LevelB);
-            Develop.SetGameTime("RPGTime_O", RPGPlugTime, 280);
-            Develop.SetGameTime("RPGTime_C", RPGPlugTime, 160);
+            Develop.SetGameTime("RPGTime_O", RPGPlugTime, Develop.RPGTime_O_value);
+            Develop.SetGameTime("RPGTime_C", RPGPlugTime, Develop.RPGTime_C_value);
         }
 
-        if (PlugNum == 1 && PlayerPrefs.GetString(RPGPlug) != LevelS)
+        if (PlugNum == FindPRGAPlug && PlayerPrefs.GetString(RPGPlug) != LevelS)
         {
             PlayerPrefs.SetInt(RPGPlugTime, RPGLevelATime);
             PlayerPrefs.SetString(RPGPlug, LevelA);
-            Develop.SetGameTime("RPGTime_O", RPGPlugTime, 280);
-            Develop.SetGameTime("RPGTime_C", RPGPlugTime, 160);
+            Develop.SetGameTime("RPGTime_O", RPGPlugTime, Develop.RPGTime_O_value);
+            Develop.SetGameTime("RPGTime_C", RPGPlugTime, Develop.RPGTime_C_value);
         }
 
-        if (PlugNum == 6 && PlayerPrefs.GetString(SLGPlug) != LevelS)
+        if (PlugNum == FindSLGCPlug && PlayerPrefs.GetString(SLGPlug) != LevelS)
         {
             PlayerPrefs.SetInt(SLGPlugTime, SLGLevelCTime);
             PlayerPrefs.SetString(SLGPlug, LevelC);
-            Develop.SetGameTime("SLGTime_O", SLGPlugTime, 175);
-            Develop.SetGameTime("SLGTime_C", SLGPlugTime, 100);
+            Develop.SetGameTime("SLGTime_O", SLGPlugTime, Develop.SLGTime_O_value);
+            Develop.SetGameTime("SLGTime_C", SLGPlugTime, Develop.SLGTime_C_value);
         }
 
-        if (PlugNum == 5 && PlayerPrefs.GetString(SLGPlug) != LevelS)
+        if (PlugNum == FindSLGBPlug && PlayerPrefs.GetString(SLGPlug) != LevelS)
         {
             PlayerPrefs.SetInt(SLGPlugTime, SLGLevelBTime);
             PlayerPrefs.SetString(SLGPlug, LevelB);
-            Develop.SetGameTime("SLGTime_O", SLGPlugTime, 175);
-            Develop.SetGameTime("SLGTime_C", SLGPlugTime, 100);
+            Develop.SetGameTime("SLGTime_O", SLGPlugTime, Develop.SLGTime_O_value);
+            Develop.SetGameTime("SLGTime_C", SLGPlugTime, Develop.SLGTime_C_value);
         }
 
-        if (PlugNum == 4 && PlayerPrefs.GetString(SLGPlug) != LevelS)
+        if (PlugNum == FindSLGAPlug && PlayerPrefs.GetString(SLGPlug) != LevelS)
         {
             PlayerPrefs.SetInt(SLGPlugTime, SLGLevelATime);
             PlayerPrefs.SetString(SLGPlug, LevelA);
-            Develop.SetGameTime("SLGTime_O", SLGPlugTime, 175);
-            Develop.SetGameTime("SLGTime_C", SLGPlugTime, 100);
+            Develop.SetGameTime("SLGTime_O", SLGPlugTime, Develop.SLGTime_O_value);
+            Develop.SetGameTime("SLGTime_C", SLGPlugTime, Develop.SLGTime_C_value);
         }
 
-        if (PlugNum == 9 && PlayerPrefs.GetString(SGPlug) != LevelS)
+        if (PlugNum == FindSGCPlug && PlayerPrefs.GetString(SGPlug) != LevelS)
         {
             PlayerPrefs.SetInt(SGPlugTime, SGLevelCTime);
             PlayerPrefs.SetString(SGPlug, LevelC);
-            Develop.SetGameTime("SGTime_O", SGPlugTime, 70);
-            Develop.SetGameTime("SGTime_C", SGPlugTime, 40);
+            Develop.SetGameTime("SGTime_O", SGPlugTime, Develop.SGTime_O_value);
+            Develop.SetGameTime("SGTime_C", SGPlugTime, Develop.SGTime_C_value);
         }
 
-        if (PlugNum == 8 && PlayerPrefs.GetString(SGPlug) != LevelS)
+        if (PlugNum == FindSGBPlug && PlayerPrefs.GetString(SGPlug) != LevelS)
         {
             PlayerPrefs.SetInt(SGPlugTime, SGLevelBTime);
             PlayerPrefs.SetString(SGPlug, LevelB);
-            Develop.SetGameTime("SGTime_O", SGPlugTime, 70);
-            Develop.SetGameTime("SGTime_C", SGPlugTime, 40);
+            Develop.SetGameTime("SGTime_O", SGPlugTime, Develop.SGTime_O_value);
+            Develop.SetGameTime("SGTime_C", SGPlugTime, Develop.SGTime_C_value);
         }
 
-        if (PlugNum == 7 && PlayerPrefs.GetString(SGPlug) != LevelS)
+        if (PlugNum == FindSGAPlug && PlayerPrefs.GetString(SGPlug) != LevelS)
         {
             PlayerPrefs.SetInt(SGPlugTime, SGLevelATime);
             PlayerPrefs.SetString(SGPlug, LevelA);
-            Develop.SetGameTime("SGTime_O", SGPlugTime, 70);
-            Develop.SetGameTime("SGTime_C", SGPlugTime, 40);
+            Develop.SetGameTime("SGTime_O", SGPlugTime, Develop.SGTime_O_value);
+            Develop.SetGameTime("SGTime_C", SGPlugTime, Develop.SGTime_C_value);
         }
         #endregion
         // Callers get 0 for nothing, 10 for a repeat, otherwise the rolled id.
@@ -241,23 +241,23 @@ public class Plugin : MonoBehaviour {
     {
         PlayerPrefs.SetInt(RPGPlugTime, RPGLevelSTime);
         PlayerPrefs.SetString(RPGPlug, LevelS);
-        Develop.SetGameTime("RPGTime_O", RPGPlugTime, 280);
-        Develop.SetGameTime("RPGTime_C", RPGPlugTime, 160);
+        Develop.SetGameTime("RPGTime_O", RPGPlugTime, Develop.RPGTime_O_value);
+        Develop.SetGameTime("RPGTime_C", RPGPlugTime, Develop.RPGTime_C_value);
     }
 
     public static void GetSLGSPlug()
     {
         PlayerPrefs.SetInt(SLGPlugTime, SLGLevelSTime);
         PlayerPrefs.SetString(SLGPlug, LevelS);
-        Develop.SetGameTime("SLGTime_O", SLGPlugTime, 175);
-        Develop.SetGameTime("SLGTime_C", SLGPlugTime, 100);
+        Develop.SetGameTime("SLGTime_O", SLGPlugTime, Develop.SLGTime_O_value);
+        Develop.SetGameTime("SLGTime_C", SLGPlugTime, Develop.SLGTime_C_value);
     }
 
     public static void GetSGSPlug()
     {
         PlayerPrefs.SetInt(SGPlugTime, SGLevelSTime);
         PlayerPrefs.SetString(SGPlug, LevelS);
-        Develop.SetGameTime("SGTime_O", SGPlugTime, 70);
-        Develop.SetGameTime("SGTime_C", SGPlugTime, 40);
+        Develop.SetGameTime("SGTime_O", SGPlugTime, Develop.SGTime_O_value);
+        Develop.SetGameTime("SGTime_C", SGPlugTime, Develop.SGTime_C_value);
     }
 }

@@ -42,7 +42,7 @@ public class Property : MonoBehaviour
         if (!PlayerPrefs.HasKey("Hair"))
         {
             // A Hair value of 100000 counts as full: charm = BasicCham * Hair / 100000.
-            PlayerPrefs.SetInt("Hair", 100000);
+            PlayerPrefs.SetInt("Hair", Develop.MaxHair);
         }
         if (!PlayerPrefs.HasKey(Action))
         {

@@ -382,7 +382,7 @@ public class Studio : MonoBehaviour {
 
     /// <summary>
     /// Daily feeling gain: one point each for paintings and plants, plus one when the "猫"
-    /// relationship status equals 3, so the result is 0 to 3.
+    /// relationship status is InHome, so the result is 0 to 3.
     /// </summary>
     public static int StudioFeelingAddByDay()
     {
@@ -395,7 +395,7 @@ public class Studio : MonoBehaviour {
         {
             add++;
         }
-        if (PlayerPrefs.GetInt(Feeling.FeelingPeopleStatusKey("猫")) == 3)
+        if (PlayerPrefs.GetInt(Feeling.FeelingPeopleStatusKey("猫")) == Feeling.InHome)
         {
             add++;
         }

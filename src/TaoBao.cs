@@ -87,6 +87,6 @@ public class TaoBao : MonoBehaviour
         print("送的日期：" + full_date);
         PlayerPrefs.SetString(key_date, full_date);
         PlayerPrefs.SetInt(key_content, ExpressContent);
-        PlayerPrefs.SetInt(KeyName(), 1);
+        PlayerPrefs.SetInt(KeyName(), Bought);
     }
 }
