@@ -17,10 +17,7 @@ public class AdvertiseMent : MonoBehaviour
     private string vedioAdid = "YOUR_REWARD_VIDEO_AD_ID";
     private bool IfShowAD()
     {
-        bool ifShow = true;
-        int count = PlayerPrefs.GetInt(ADCount);
-        if (count >= LimitADCount) ifShow = false;
-        return ifShow;
+        return PlayerPrefs.GetInt(ADCount) < LimitADCount;
     }
     /// <summary>
     /// Only the day of the month is stored, so the same day number in another month keeps the old

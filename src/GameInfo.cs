@@ -18,14 +18,14 @@ public class GameInfo : MonoBehaviour
     /// </summary>
     public void ChangePrice()
     {
-        string _price = PriceInput.text;
-        if (_price == string.Empty)
+        string price = PriceInput.text;
+        if (price == string.Empty)
         {
-            _price ="0";
+            price ="0";
         }
         // Field index 5 of the game's record holds the price.
-        Game.SetGameOneInfoValue(key, 5, _price);
-        PriceText.text =_price;
+        Game.SetGameOneInfoValue(key, 5, price);
+        PriceText.text =price;
         ConfirmPriceBg.SetActive(false);
     }
 

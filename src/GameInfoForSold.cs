@@ -29,7 +29,7 @@ public class GameInfoForSold : MonoBehaviour
     {
         // The score is floored to whole thousands before scaling. Example: Score 2500 gives
         // 2*50+350 = 450, so half is 225 and double is 900.
-        int AllowSoldPrice = (int)(Score / 1000f) * maxFitRate + protectPrice;
+        int AllowSoldPrice = Score / 1000 * maxFitRate + protectPrice;
         // int.Parse throws on empty or non-numeric input.
         int inputPrice = int.Parse(priceInput.text);
         if (inputPrice <= AllowSoldPrice)

@@ -195,9 +195,6 @@ public class StudioInterviewInfo : MonoBehaviour
     /// </summary>
     public static int GetPrice()
     {
-        string info = InterviewInfo;
-        string[] infoList = info.Split('/');
-        int price = int.Parse(infoList[4]);
-        return price;
+        return int.Parse(InterviewInfo.Split('/')[4]);
     }
 }

@@ -66,9 +66,7 @@ public class StudiosTop10 : MonoBehaviour
         // strips it and highlights that row. With 11 entries, the player drops off the list when
         // in last place.
         ranks.Add(name + "/", fans);
-        // The ranking depends on ToDictionary keeping sorted insertion order for enumeration,
-        // which the shown code relies on.
-        Dictionary<string, int> ranks_Descending = ranks.OrderByDescending(o => o.Value).ToDictionary(o => o.Key, p => p.Value);
-        return ranks_Descending;
+        // The ranking depends on ToDictionary keeping sorted insertion order for enumeration.
+        return ranks.OrderByDescending(o => o.Value).ToDictionary(o => o.Key, p => p.Value);
     }
 }

@@ -44,10 +44,7 @@ public class Top10Page : MonoBehaviour
 
             // Row i takes the i-th entry of the dictionary, which was built in descending order.
             string key = ranks.Keys.ToList()[i];
-            string value;
-
-
-            value = ranks.Values.ToList()[i].ToString();
+            string value = ranks.Values.ToList()[i].ToString();
 
             // A trailing "/" marks one of the player's own games. It is stripped for display and
             // the row gets an outline.
@@ -116,9 +113,7 @@ public class Top10Page : MonoBehaviour
         }
 
         // 数组按照从大到小的顺序排列
-        Dictionary<string, int> myDict = games.OrderByDescending(o => o.Value).ToDictionary(o => o.Key, p => p.Value);
-
-        return myDict;
+        return games.OrderByDescending(o => o.Value).ToDictionary(o => o.Key, p => p.Value);
 
         
 
