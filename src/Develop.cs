@@ -317,11 +317,11 @@ public class Develop : MonoBehaviour
         }
 
         int currentBug = PlayerPrefs.GetInt(GameBug_InDev);
-        int dominatorBug = Random.Range(0, 2);
+        int randomBug = Random.Range(0, 2);
         // Bugs per Dev step fall with Coding: Threshold3 / coding is integer division, so coding 1
         // gives sqrt(1000)=31, coding 250 gives sqrt(4)=2, and any coding above 1000 gives 0, plus
         // a random 0 or 1.
-        int devBugValue = (int)Mathf.Sqrt(Threshold3 / coding) + dominatorBug;
+        int devBugValue = (int)Mathf.Sqrt(Threshold3 / coding) + randomBug;
         int endBugValue = currentBug + devBugValue;
         PlayerPrefs.SetInt(GameBug_InDev, endBugValue);
 

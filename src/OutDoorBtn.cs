@@ -109,7 +109,7 @@ public class OutDoorBtn : MonoBehaviour
         int currentTime_Hour = DayTimeWeek.GetTime_H();
         int currenttime_Minute = DayTimeWeek.GetTime_M();
         // The arrival hour: the trip's minutes carried into hours, wrapped past midnight.
-        currentTime_Hour = (currentTime_Hour + (currenttime_Minute + consumeTime) / 60) % 24;
+        int arrivalHour = (currentTime_Hour + (currenttime_Minute + consumeTime) / 60) % 24;
         // Equal open and close hours mean the place is always open.
         if (OpenTime == CloseTime)
         {
@@ -117,7 +117,7 @@ public class OutDoorBtn : MonoBehaviour
         }
         if (OpenTime < CloseTime)
         {
-            if (OpenTime <= currentTime_Hour && currentTime_Hour < CloseTime)
+            if (OpenTime <= arrivalHour && arrivalHour < CloseTime)
             {
                 //时间没问题
                 timeText.GetComponent<ChooseVehicleTimeText>().IfCaution = false;
@@ -130,7 +130,7 @@ public class OutDoorBtn : MonoBehaviour
         if (CloseTime < OpenTime)
         {
             // The hours wrap past midnight, as in TimeForScene.
-            if ((OpenTime <= currentTime_Hour && currentTime_Hour < 24) || (0 <= currentTime_Hour && currentTime_Hour < CloseTime))
+            if ((OpenTime <= arrivalHour && arrivalHour < 24) || (0 <= arrivalHour && arrivalHour < CloseTime))
             {
                 timeText.GetComponent<ChooseVehicleTimeText>().IfCaution = false;
             }

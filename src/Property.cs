@@ -113,25 +113,25 @@ public class Property : MonoBehaviour
     /// </summary>
     public void Set(string property,int value)
     {
-        int property_Latter = Get(property);
+        int currentValue = Get(property);
         if (property==Action||property==Healthy||property==Clean||property==BasicCham)
         {
             // Example: Action 90 + 30 with MaxAction 110 stores 110; with MaxAction 150 it stores
             // 120.
-            if (property_Latter+value > 100)
+            if (currentValue+value > 100)
             {
                 //当属性修改超过100
                 if (property==Action)
                 {
                     //属性为活动力，增加量有最大量
                     int maxAction = Get(MaxAction);
-                    if (property_Latter + value >= maxAction)
+                    if (currentValue + value >= maxAction)
                     {
                         PlayerPrefs.SetInt(property, maxAction);
 
                     }else
                     {
-                        PlayerPrefs.SetInt(property, property_Latter + value);
+                        PlayerPrefs.SetInt(property, currentValue + value);
 
                     }
                 }else
@@ -139,13 +139,13 @@ public class Property : MonoBehaviour
                     PlayerPrefs.SetInt(property, 100);
                 }
             }
-            else if (property_Latter + value < 0)
+            else if (currentValue + value < 0)
             {
                 //当属性修改至0以下
                 if (property==Clean)
                 {
                     //属性为清洁度，当下值为负值时更新当前值
-                    PlayerPrefs.SetInt(property, property_Latter + value);
+                    PlayerPrefs.SetInt(property, currentValue + value);
 
                 }else
                 {
@@ -156,26 +156,26 @@ public class Property : MonoBehaviour
             else
             {
 
-                PlayerPrefs.SetInt(property, property_Latter + value);
+                PlayerPrefs.SetInt(property, currentValue + value);
             }
         }
         // MaxAction never goes below 0. A raise past 150 is skipped entirely rather than capped,
         // so 140 + 20 stays 140.
         if (property == MaxAction)
         {
-            if (property_Latter + value < 0)
+            if (currentValue + value < 0)
             {
                 PlayerPrefs.SetInt(property, 0);
                 //保有活动力
             }else
             {
-                if (property_Latter + value > maxAction)
+                if (currentValue + value > maxAction)
                 {
 
                 }else
                 {
                     //升级活力
-                    PlayerPrefs.SetInt(property, property_Latter + value);
+                    PlayerPrefs.SetInt(property, currentValue + value);
                 }
             }
         }

@@ -23,8 +23,8 @@ public class SunLight : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float color = 0;
-        float color2 = 0;
+        float sunBrightness = 0;
+        float ambientBrightness = 0;
         // Hours plus minutes as a fraction.
         float time = DayTimeWeek.GetTime_H() + DayTimeWeek.GetTime_M() / 60f;
         // 15 degrees per hour, a full turn per day, starting at 270 at midnight.
@@ -33,8 +33,8 @@ public class SunLight : MonoBehaviour
         {
             // Brightness peaks at noon: 20/255 per hour up to 240/255 at 12, then falls
             // symmetrically; ambient light likewise moves from 0.15 to 0.642.
-            color = 20 * time / 255f;
-            color2 = 0.041f * time + 0.15f;
+            sunBrightness = 20 * time / 255f;
+            ambientBrightness = 0.041f * time + 0.15f;
             if (time >= 0 && time <= 6) {
                 AllLampLight(true);
             }
@@ -45,8 +45,8 @@ public class SunLight : MonoBehaviour
         }
         else if (time >= 12 && time < 24)
         {
-            color = (240 - 20 * (time - 12)) / 255f;
-            color2 = 0.642f - 0.041f * (time - 12);
+            sunBrightness = (240 - 20 * (time - 12)) / 255f;
+            ambientBrightness = 0.642f - 0.041f * (time - 12);
             if (time >= 18 && time < 24)
             {
                 AllLampLight(true);
@@ -61,9 +61,9 @@ public class SunLight : MonoBehaviour
             // Lerping by deltaTime * 5 eases toward the target rather than snapping when time
             // jumps.
             transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(target), Time.deltaTime * 5);
-            sunlight.color = Color.Lerp(sunlight.color, new Color(color, color, color), Time.deltaTime * 5);
+            sunlight.color = Color.Lerp(sunlight.color, new Color(sunBrightness, sunBrightness, sunBrightness), Time.deltaTime * 5);
         }
-        RenderSettings.ambientLight = Color.Lerp(RenderSettings.ambientLight, new Color(color2, color2, color2), Time.deltaTime * 5);
+        RenderSettings.ambientLight = Color.Lerp(RenderSettings.ambientLight, new Color(ambientBrightness, ambientBrightness, ambientBrightness), Time.deltaTime * 5);
     }
 
     private void AllLampLight(bool ifActive)
